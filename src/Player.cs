@@ -212,6 +212,7 @@ public class Player : MonoBehaviour
 			GetComponent<PlayerController>().enabled = false;
 			
 			// Display fade to black veil
+			m_FadeToBlackVeilSpriteRender.gameObject.SetActive(true);
 			while(m_FadeToBlackVeilSpriteRender.color.a < 1.0f) {
 				// Rises at 0.25 per second, about 4 s to black, then 1 s before quitting.
 				_fadeToBlackAlpha += 0.25f * Time.deltaTime;
