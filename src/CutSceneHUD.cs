@@ -32,9 +32,8 @@ public class CutSceneHUD : MonoBehaviour
 			{				
 				m_CurrentTexture = sceneTexture;
 				++i;
-				// Meter changes apply on the last scene only, and only when both changes are
-				// non-zero; a single non-zero change is never applied.
-				if(i == m_Scenes.Count && insanityChange != 0 && firednessChange != 0)
+				// Meter changes apply on the last scene only, when either change is non-zero.
+				if(i == m_Scenes.Count && (insanityChange != 0 || firednessChange != 0))
 				{ /*apply the increase in insanity/firedness for the last scene*/
 					Player.GetLocalPlayer().GetComponent<Insanity>().DoDelta(insanityChange);
 					Player.GetLocalPlayer().GetComponent<Firedness>().DoDelta(firednessChange);

@@ -120,6 +120,7 @@ public class DialogueHUD : MonoBehaviour
 
 			if(OptionText2.Length <= 24)
 			{
+				ResetButtonTextStyle(buttonGUIStyle, oldContentOffset, (int) (oldFontSize * chatBoxScale));
 				SetButtonTextToCenter(buttonGUIStyle, chatBoxScale);
 			}
 			else
@@ -134,6 +135,7 @@ public class DialogueHUD : MonoBehaviour
 
 			if(OptionText3.Length <= 24)
 			{
+				ResetButtonTextStyle(buttonGUIStyle, oldContentOffset, (int) (oldFontSize * chatBoxScale));
 				SetButtonTextToCenter(buttonGUIStyle, chatBoxScale);
 			}
 			else

@@ -260,6 +260,11 @@ public class GameTests
 		Assert.Null(FindObject<CutSceneHUD>());
 		Assert.NotNull(Camera.main);
 		Assert.True(ThePlayer.GetComponent<PlayerController>().enabled);
+
+		// A cut scene with only one meter change still applies it.
+		ThePlayer.m_CutsceneSmashRadioPrefab.GetComponent<CutSceneHUD>().insanityChange = 0;
+		Run("key Keypad4", "wait 4.2");
+		Assert.Equal(0.4f, FirednessPercent, 3);
 	}
 
 	[Fact]
@@ -398,15 +403,6 @@ public class GameTests
 		Run("click CoffeeJug", "wait 3", "click Boss", "wait 4");
 		Assert.Null(FindObject<HeadMiniGame>());
 		Assert.True(Drew("CutSceneSmashBoss 1"));
-	}
-
-	[Fact]
-	public void CutScene_WithOnlyOneMeterChange_ChangesNoMeter()
-	{
-		ThePlayer.m_CutsceneSmashRadioPrefab.GetComponent<CutSceneHUD>().insanityChange = 0;
-		Run("key Keypad4", "wait 4.2");
-		Assert.Null(FindObject<CutSceneHUD>());
-		Assert.Equal(0f, FirednessPercent);
 	}
 
 	[Fact]
