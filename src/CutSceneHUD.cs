@@ -68,13 +68,13 @@ public class CutSceneHUD : MonoBehaviour
 			scale = (float) Screen.height / m_CurrentTexture.height;
 		}
 			
-		Vector2 screenSize = new Vector2( Screen.width/2, Screen.height/2 );
+		Vector2 screenCenter = new Vector2( Screen.width/2, Screen.height/2 );
 		
 		GUI.BeginGroup(new Rect(0, 0, Screen.width, Screen.height));
 		
-		Vector2 newTextureSize = new Vector2(m_CurrentTexture.width, m_CurrentTexture.height);
+		Vector2 textureSize = new Vector2(m_CurrentTexture.width, m_CurrentTexture.height);
 		// Centres the scaled texture on the screen.
-		Rect finalRect = new Rect(screenSize.x - (newTextureSize.x * scale)/2, screenSize.y - (newTextureSize.y*scale)/2, newTextureSize.x * scale, newTextureSize.y * scale);
+		Rect finalRect = new Rect(screenCenter.x - (textureSize.x * scale)/2, screenCenter.y - (textureSize.y*scale)/2, textureSize.x * scale, textureSize.y * scale);
 
 		GUI.DrawTexture(finalRect, m_CurrentTexture);
 		

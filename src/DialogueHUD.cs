@@ -70,12 +70,12 @@ public class DialogueHUD : MonoBehaviour
 		// 259x388.5.
 		Vector2 otherParticipantHeadSize = new Vector2( 259, 259 * aspectRatio);
 		
-		Vector2 screenSize = new Vector2( Screen.width/2, Screen.height/2 );
+		Vector2 screenCenter = new Vector2( Screen.width/2, Screen.height/2 );
 
 		GUI.BeginGroup(new Rect(0, 0, Screen.width, Screen.height));
 
 
-		Rect chatBoxRect = new Rect(screenSize.x - (chatBoxSize.x * chatBoxScale)/2, screenSize.y - (chatBoxSize.y*chatBoxScale)/2, chatBoxSize.x * chatBoxScale, chatBoxSize.y * chatBoxScale);
+		Rect chatBoxRect = new Rect(screenCenter.x - (chatBoxSize.x * chatBoxScale)/2, screenCenter.y - (chatBoxSize.y*chatBoxScale)/2, chatBoxSize.x * chatBoxScale, chatBoxSize.y * chatBoxScale);
 
 		//Box for HUD
 		GUI.DrawTexture(chatBoxRect, chatBoxTexture);
