@@ -22,12 +22,12 @@ public class PhantomFloor : MonoBehaviour
 		
 		if(_playerController.desiredPosition != Vector2.zero)
 		{
-			float bottom = renderer.bounds.min.x;
-			float top = renderer.bounds.max.x;
-			float props = renderer.bounds.max.y;
+			float leftEdge = renderer.bounds.min.x;
+			float rightEdge = renderer.bounds.max.x;
+			float topEdge = renderer.bounds.max.y;
 			
 			// The pivot is halfway between the centre and the edge at the top of the stairs.
-			float pivotPoint = transform.position.x + ( (stairsPointingLeft? top : bottom) - transform.position.x )/2;
+			float pivotPoint = transform.position.x + ( (stairsPointingLeft? rightEdge : leftEdge) - transform.position.x )/2;
 			
 			
 			if(stairsPointingLeft? _playerController.transform.position.x > pivotPoint :   _playerController.transform.position.x < pivotPoint )
@@ -41,7 +41,7 @@ public class PhantomFloor : MonoBehaviour
 			}
 			
 			// A player whose feet are more than a unit below the stairs' top edge passes through.
-			if(_playerController.renderer.bounds.min.y  < props - 1f)
+			if(_playerController.renderer.bounds.min.y  < topEdge - 1f)
 			{
 				shouldBeDisabled = true;
 			}
