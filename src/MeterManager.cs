@@ -26,7 +26,7 @@ public class MeterManager : MonoBehaviour
 		// 600, a 600 px screen gives 400.
 		var maxSize = Mathf.Min(600, Screen.height / 1.5f);
 		// Bar width follows the empty texture's aspect ratio, so the art is not stretched.
-		var ratio = (float) emptyTex.width / (float) emptyTex.height;
+		var ratio = (float) emptyTex.width / emptyTex.height;
 		var size = new Vector2(ratio * maxSize, maxSize);
 
 		var iconSize = size.x * 1.5f;

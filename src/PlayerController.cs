@@ -26,7 +26,7 @@ public class PlayerController : MonoBehaviour
 		if(Input.GetMouseButtonDown(0))
 		{
 			m_Target = HoveredObjects.Count > 0 ? HoveredObjects[0] : null;
-			desiredPosition = m_Target != null ? (Vector2) m_Target.transform.position : (Vector2) Camera.main.ScreenToWorldPoint(Input.mousePosition);
+			desiredPosition = m_Target != null ? m_Target.transform.position : Camera.main.ScreenToWorldPoint(Input.mousePosition);
 		}
 		if(desiredPosition == Vector2.zero)
 		{
